@@ -79,9 +79,9 @@ public static class Game {
 		GameController game = controller.AddComponent<GameController> ();
 		game.basicSkin = skin;
 		game.songs = new[] {
-			Song (controller, "Endless", "Endless", "", 600, 0, 1),
+			Song (controller, "Endless", "Endless", "House Band", 600, 0, 1),
 			Song (controller, "Afterglow", "Afterglow", "Kim Lane", 190.5f, 0.37f, 1),
-			Song (controller, "Overdrive", "Overdrive", "The Static", 154.2f, 0.71f, 1.5f),
+			Song (controller, "Overdrive", "Overdrive", "The Static", 185.7f, 0.71f, 1.5f),
 			Song (controller, "Blink", "Blink", "Ola Brandt", 12, 0.13f, 1)
 		};
 		game.songs[0].GetComponent<Song> ().songFile = new AudioClip { name = "Endless" };
