@@ -32,5 +32,8 @@ public class DriftMovement : MonoBehaviour {
 	}
 	
 	public void RandomDrift () {
+		// Starts at a random point of the sway, heading either way.
+		driftTime = Random.Range (-maxDrift, maxDrift);
+		driftDirection = Random.Range (0, 2);
 	}
 }
