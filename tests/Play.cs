@@ -1,0 +1,48 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine is one static world, so the tests run one at a time.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+// Starts the game as example/ builds it and drives it with example/'s commands.
+static class Play {
+	public static void Start () {
+		PlayerPrefs.path = Path.Combine (Path.GetTempPath (), "game-tests-prefs.txt");
+		File.Delete (PlayerPrefs.path);
+		Game.Start ();
+	}
+
+	// From the menu into an endless run; without spawning, nothing flies in unasked.
+	public static GameController Endless (bool spawning = true) {
+		Start ();
+		Run ("frames 2; click 640 500; frames 1");
+		Find<ObjectSpawner> ("ObjectSpawner").enabled = spawning;
+		return Controller;
+	}
+
+	public static void Run (string commands) {
+		foreach (string command in commands.Split (';'))
+			Game.Command (command);
+	}
+
+	public static string Screen { get { return Game.Command ("screen"); } }
+	public static GameController Controller { get { return Find<GameController> ("__GameController"); } }
+
+	public static T Find<T> (string name) where T : Component {
+		return GameObject.Find (name).GetComponent<T> ();
+	}
+
+	// A copy of one of the spawner's prefabs, as the spawner makes it.
+	public static GameObject Spawn (string prefab, Vector3 position, int variant = 1) {
+		GameObject original = Find<ObjectSpawner> ("ObjectSpawner").spawnObjects.First (p => p.name == prefab);
+		GameObject copy = (GameObject)Object.Instantiate (original, position, Quaternion.identity);
+		copy.GetComponent<ObjectMovement> ().variant = variant;
+		return copy;
+	}
+
+	public static GameObject Part (GameObject whole, string name) {
+		return Host.live.First (g => g.name == name && g.transform.parent == whole.transform);
+	}
+}
