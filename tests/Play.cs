@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -8,6 +9,11 @@ using Xunit;
 
 // Starts the game as example/ builds it and drives it with example/'s commands.
 static class Play {
+	// The tracks server stand-in runs in this process; the game reaches it as its proxy.
+	static Play () {
+		Environment.SetEnvironmentVariable ("http_proxy", TracksServer.Start ("0").Urls.First ());
+	}
+
 	public static void Start () {
 		PlayerPrefs.path = Path.Combine (Path.GetTempPath (), "game-tests-prefs.txt");
 		File.Delete (PlayerPrefs.path);
@@ -19,6 +25,17 @@ static class Play {
 		Start ();
 		Run ("frames 2; click 640 500; frames 1");
 		Find<ObjectSpawner> ("ObjectSpawner").enabled = spawning;
+		return Controller;
+	}
+
+	// From the menu into a streamed track, through Loading, until it plays.
+	public static GameController Track (int track) {
+		Start ();
+		Run ("frames 2; click 640 420; frames 2; click 640 " + (153 + 60 * (track - 1)) + "; frames 1");
+		Assert.Contains ("label \"Loading\"", Screen);
+		for (int i = 0; i < 3000 && Controller.loading; i++)
+			Run ("frames 1");
+		Assert.True (Controller.playing);
 		return Controller;
 	}
 
@@ -37,7 +54,7 @@ static class Play {
 	// A copy of one of the spawner's prefabs, as the spawner makes it.
 	public static GameObject Spawn (string prefab, Vector3 position, int variant = 1) {
 		GameObject original = Find<ObjectSpawner> ("ObjectSpawner").spawnObjects.First (p => p.name == prefab);
-		GameObject copy = (GameObject)Object.Instantiate (original, position, Quaternion.identity);
+		GameObject copy = (GameObject)UnityEngine.Object.Instantiate (original, position, Quaternion.identity);
 		copy.GetComponent<ObjectMovement> ().variant = variant;
 		return copy;
 	}

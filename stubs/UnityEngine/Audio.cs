@@ -1,5 +1,8 @@
 // Stand-in for the Unity engine: audio sources and clips as data (no sound output), and WWW.
 using System;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace UnityEngine {
 	public class AudioClip : Object {
@@ -14,12 +17,17 @@ namespace UnityEngine {
 		public void Stop () { isPlaying = false; }
 	}
 
+	// Fetches its URL through the machine's proxy setting (http_proxy); the clip is ready once the
+	// whole body has arrived with a success status, and never after a failed fetch.
 	public class WWW : IDisposable {
+		static HttpClient client = new HttpClient ();
 		public readonly string url;
 		AudioClip clip = new AudioClip { ready = false };
+		CancellationTokenSource cancel = new CancellationTokenSource ();
 
 		public WWW (string url) {
 			this.url = url;
+			client.GetAsync (url, cancel.Token).ContinueWith (t => clip.ready = t.Status == TaskStatus.RanToCompletion && t.Result.IsSuccessStatusCode);
 		}
 
 		public AudioClip GetAudioClip (bool threeD, bool stream) {
@@ -27,6 +35,7 @@ namespace UnityEngine {
 		}
 
 		public void Dispose () {
+			cancel.Cancel ();
 		}
 	}
 }
