@@ -26,7 +26,7 @@ namespace UnityEngine {
 			return a.x < d.x && c.x < b.x && a.y < d.y && c.y < b.y && a.z < d.z && c.z < b.z;
 		}
 
-		internal static IEnumerable<Collider> Live () {
+		internal static List<Collider> Live () {
 			return Host.live.SelectMany (g => g.components).OfType<Collider> ().Where (c => c.enabled).ToList ();
 		}
 	}
@@ -74,7 +74,7 @@ namespace UnityEngine {
 		internal static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>> ();
 
 		internal static void Triggers () {
-			List<Collider> all = Collider.Live ().ToList ();
+			List<Collider> all = Collider.Live ();
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>> ();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
