@@ -32,6 +32,10 @@ static class Play {
 	public static GameController Track (int track) {
 		Start ();
 		Run ("frames 2; click 640 420; frames 2; click 640 " + (153 + 60 * (track - 1)) + "; frames 1");
+		return Load ();
+	}
+
+	public static GameController Load () {
 		Assert.Contains ("label \"Loading\"", Screen);
 		for (int i = 0; i < 3000 && Controller.loading; i++)
 			Run ("frames 1");

@@ -66,8 +66,7 @@ public class TrackTests {
 		Assert.Contains ("label \"" + PlayerPrefs.GetString ("multipliers+3", "") + "\" at (712, 278,", Play.Screen);
 
 		Play.Run ("click 640 273; frames 1");
-		for (int i = 0; i < 3000 && Play.Controller.loading; i++)
-			Play.Run ("frames 1");
+		Play.Load ();
 		Play.Spawn ("Block", Vector3.zero);
 		Play.Run ("frames 1; press Fire2; frames 2; click 640 420; frames 2");
 		Assert.Equal (score, PlayerPrefs.GetInt ("highscore3"));
