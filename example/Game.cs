@@ -45,7 +45,7 @@ public static class Game {
 			return "";
 		case "screen":
 			// The black outline copies are left out.
-			return string.Concat (Host.drawn.Where (d => d.kind != "label" || d.color.ToString () != Color.black.ToString ())
+			return string.Concat (Host.drawn.Where (d => d.kind != "label" || !d.color.Equals (Color.black))
 				.Select (d => d.kind + " \"" + d.text + "\" at " + d.rect + " " + d.color + "\n"));
 		case "objects":
 			return string.Concat (Host.live.Select (g => g.name + " " + g.transform.position + (g.tag == "Untagged" ? "" : " " + g.tag) + Looks (g) + "\n"));

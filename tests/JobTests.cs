@@ -24,7 +24,7 @@ public class JobTests {
 		Play.Start ();
 		Play.Run ("frames 2");
 		Assert.Contains ("button \"Endless\"", Play.Screen);
-		Assert.Equal (8, Host.drawn.Count (d => d.text == "Endless" && d.color.ToString () == Color.black.ToString ()));
+		Assert.Equal (8, Host.drawn.Count (d => d.text == "Endless" && d.color.Equals (Color.black)));
 		Play.Run ("click 640 580; frames 2");
 		Assert.Matches ("label \"Avoid obstacles[^\"]*\" at \\(384, 128,", Play.Screen);
 		Assert.DoesNotContain ("\"Endless\"", Play.Screen);
@@ -73,7 +73,7 @@ public class JobTests {
 		Assert.Contains ("label \"x3\" at (670, 55,", Play.Screen);
 		Assert.Contains ("label \"" + (int)game.currentScore + "\" at (670, 20,", Play.Screen);
 		Play.Run ("frames 120");
-		Assert.True (Host.live.Count (g => g.GetComponent<ObjectMovement> () && g.name != "WinBox") >= 3);
+		Assert.True (Play.Obstacles ().Count () >= 3);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -61,6 +62,11 @@ static class Play {
 		GameObject copy = (GameObject)UnityEngine.Object.Instantiate (original, position, Quaternion.identity);
 		copy.GetComponent<ObjectMovement> ().variant = variant;
 		return copy;
+	}
+
+	// The spawned obstacles that travel down the tunnel.
+	public static IEnumerable<GameObject> Obstacles () {
+		return Host.live.Where (g => g.GetComponent<ObjectMovement> () && g.name != "WinBox").ToList ();
 	}
 
 	public static GameObject Part (GameObject whole, string name) {

@@ -11,7 +11,7 @@ public class TrackTests {
 		string spawns = "";
 		for (int i = 0; i < 180; i++) {
 			Play.Run ("frames 1");
-			foreach (GameObject g in Host.live.Where (g => g.GetComponent<ObjectMovement> () && g.name != "WinBox" && seen.Add (g)))
+			foreach (GameObject g in Play.Obstacles ().Where (seen.Add))
 				spawns += g.name + g.transform.position + " ";
 		}
 		return spawns;
@@ -36,7 +36,7 @@ public class TrackTests {
 		Assert.InRange (game.currentScore, 20, 24);
 		Assert.Equal ("true", PlayerPrefs.GetString ("finished3", ""));
 		// Nothing spawned in the last 10 s of the 12 s track: all that came in the first 2 s is near.
-		Assert.DoesNotContain (Host.live, g => g.GetComponent<ObjectMovement> () && g.name != "WinBox" && g.transform.position.z > 12);
+		Assert.DoesNotContain (Play.Obstacles (), g => g.transform.position.z > 12);
 	}
 
 	[Fact]
