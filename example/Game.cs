@@ -181,7 +181,6 @@ public static class Game {
 		if (name == "Bouncy") {
 			Bouncer bouncer = body.AddComponent<Bouncer> ();
 			bouncer.speed = 6;
-			bouncer.minX = bouncer.minY = -5;
 		}
 		Guide (root, false);
 		Host.Prefab (root);

@@ -5,7 +5,7 @@ using UnityEngine;
 /// depth.
 /// </summary>
 public class Bouncer : MonoBehaviour {
-	public float speed, variation = 1.05f, maxX = 5f, minX = 5f, maxY = 5f, minY = 5f;
+	public float speed, variation = 1.05f, maxX = 5f, minX = -5f, maxY = 5f, minY = -5f;
 	Vector3 currentPos, nextPos;
 	Transform myParent;
 	

@@ -28,9 +28,12 @@ public class RandomMovement : MonoBehaviour {
 		
 		// On arrival, it pauses 1.25 s before mirroring again.
 		if (Vector3.Distance (transform.position, goalPosition) <= .1f) {
-			lag += 1.25f;
+			lag = 1.25f;
 			goalX = transform.position.x * -1.5f;
 			goalY = transform.position.y * -1.5f;
+			
+			goalX = Mathf.Clamp (goalX, -7, 7);
+			goalY = Mathf.Clamp (goalY, -6, 6);
 		}
 	}
 }

@@ -218,6 +218,8 @@ public class JobTests {
 		GameObject up = Play.Spawn ("Bar", new Vector3 (0, 0, 20), 1);
 		GameObject fan = Play.Spawn ("Fan", new Vector3 (0, 0, 20));
 		GameObject chaser = Play.Spawn ("Chaser", new Vector3 (2, 0, 20));
+		RandomMovement far = Play.Spawn ("Chaser", new Vector3 (6, 0, 20)).GetComponent<RandomMovement> ();
+		far.driftSpeed = 30;
 		GameObject bouncy = Play.Spawn ("Bouncy", new Vector3 (0, 0, 20));
 		GameObject[] drifters = Enumerable.Range (0, 4).Select (i => Play.Spawn ("Drifter", new Vector3 (0, 0, 20))).ToArray ();
 		Play.Run ("frames 30");
@@ -229,11 +231,17 @@ public class JobTests {
 		Assert.Equal (6, up.transform.position.y, 3);
 		Assert.Equal (Quaternion.AngleAxis (1, Vector3.forward).z, Math.Abs (fan.transform.rotation.z), 4);
 		Assert.Equal (1.5f, chaser.transform.position.x, 3);
+		// At -7 the next goal, 10.5, is clamped inside the tunnel too.
+		Assert.Equal (-7, far.transform.position.x, 1);
+		Assert.Equal (7, far.goalX);
 		Transform bouncer = Play.Part (bouncy, "Body").transform;
 		Vector3 start = bouncer.position;
 		Play.Run ("frames 30");
 		Assert.NotEqual (start, bouncer.position);
 		Assert.InRange (Math.Max (Math.Abs (bouncer.position.x), Math.Abs (bouncer.position.y)), 0, 5);
+		// It keeps bouncing instead of settling in one corner.
+		Play.Run ("frames 120");
+		Assert.NotEqual (new Vector2 (5, 5), new Vector2 (bouncer.position.x, bouncer.position.y));
 		Assert.NotEqual (0, drifters[0].transform.position.y);
 		Assert.True (drifters.Select (d => d.transform.position.y).Distinct ().Count () > 1);
 
