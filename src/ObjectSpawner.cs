@@ -22,9 +22,13 @@ public class ObjectSpawner : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		gameController = GameObject.Find("__GameController").GetComponent<GameController>();
+		GameObject controllerObject = GameObject.Find("__GameController");
+		if (controllerObject)
+			gameController = controllerObject.GetComponent<GameController>();
 		if (!gameController) {
 			Application.LoadLevel (0);
+			enabled = false;
+			return;
 		}
 		gameTrack = gameController.gameTrack;
 		Song song = gameController.songs[gameTrack].GetComponent<Song>();
@@ -66,13 +70,13 @@ public class ObjectSpawner : MonoBehaviour {
 						selectedObject = (int)(Mathf.PerlinNoise (per, hashMark) * 10) - 1;
 						selectedObject = Mathf.Clamp (selectedObject, 0, spawnObjects.Length - 1);
 						
-						randX = Mathf.PerlinNoise (posPer / xRange, hashMark) * 10;
+						randX = Mathf.PerlinNoise (posPer / xRange, hashMark) * xRange;
 						// Shifts the noise value so it is centred on the tunnel; posPer steps
 						// between samples so X and Y differ.
 						randX -= xRange / 2;
 						posPer += 3.9611664f;
 						
-						randY = Mathf.PerlinNoise (posPer / yRange, hashMark) * 10;
+						randY = Mathf.PerlinNoise (posPer / yRange, hashMark) * yRange;
 						randY -= yRange / 2;
 						posPer += 3.9611664f;
 					}

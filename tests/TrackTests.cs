@@ -20,6 +20,8 @@ public class TrackTests {
 	[Fact]
 	public void ATrackStreamsSpawnsByItsNoiseAndIsWon () {
 		string afterglow = Spawns (1);
+		// The noise spreads the gates across the tunnel, not only over its left side.
+		Assert.Contains (Play.Obstacles (), g => g.tag == "Score" && g.transform.position.x > 2);
 		Assert.EndsWith ("/Afterglow.ogg", Play.Controller.www.url);
 		Assert.False (Play.Controller.audio.loop);
 		Assert.True (Play.Controller.audio.isPlaying);
