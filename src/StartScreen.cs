@@ -236,7 +236,7 @@ public class StartScreen : MonoBehaviour {
             {
                 newString += "0";
             }
-            newString = newString + f;
+            newString = newString + (int)f;
         }
         return newString;
     }
