@@ -12,7 +12,7 @@ public class Bouncer : MonoBehaviour {
 	void Start () {
 		float xPos = Random.Range (-5, 5);
 		float yPos = Random.Range (-5, 5);
-		myParent = transform.parent.transform;
+		myParent = transform.parent;
 		transform.position = new Vector3 (xPos, yPos, myParent.position.z);
 		currentPos = transform.position;
 		nextPos =  myParent.position;
@@ -34,15 +34,15 @@ public class Bouncer : MonoBehaviour {
 	}
 	
 	void UpdatePositions () {
-		Vector3 refelectionPoint = Vector3.zero;
+		Vector3 reflectionPoint = Vector3.zero;
 		
 		RaycastHit hitA;
 		if (Physics.Raycast (currentPos, nextPos-currentPos, out hitA)) {
-			refelectionPoint = Vector3.Reflect ((nextPos-currentPos).normalized, hitA.normal);
+			reflectionPoint = Vector3.Reflect ((nextPos-currentPos).normalized, hitA.normal);
 		}
 		
 		RaycastHit hitB;
-		if (Physics.Raycast (hitA.point, refelectionPoint, out hitB)) {
+		if (Physics.Raycast (hitA.point, reflectionPoint, out hitB)) {
 			currentPos = nextPos;
 			nextPos = hitB.point;
 		}

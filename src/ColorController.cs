@@ -49,18 +49,18 @@ public class ColorController : MonoBehaviour {
 	/// Unknown types keep the default order. Red 1, green 0, blue 0.5 gives Enemy (0, 0.5, 1) and
 	/// Bullet (0.5, 1, 0).
 	/// </summary>
-	public Color ColorUpdate (string S = "Default") {
+	public Color ColorUpdate (string type = "Default") {
 		Color mainColor = new Color (redValue, greenValue, blueValue);
 		
-		if (S == "Default") {
+		if (type == "Default") {
 			mainColor = new Color (redValue, greenValue, blueValue);
 		}
 		
-		if (S == "Enemy") {
+		if (type == "Enemy") {
 			mainColor = new Color (greenValue, blueValue, redValue);
 		}
 		
-		if (S == "Bullet") {
+		if (type == "Bullet") {
 			mainColor = new Color (blueValue, redValue, greenValue);
 		}
 		

@@ -13,8 +13,8 @@ public class StarMovement : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         originalPosition = transform.localPosition;
-        parentPosition = transform.root.transform.localPosition;
-        parentObject = transform.root.transform;
+        parentPosition = transform.root.localPosition;
+        parentObject = transform.root;
 	}
 	
 	// Update is called once per frame
