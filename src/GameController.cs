@@ -166,8 +166,7 @@ public class GameController : MonoBehaviour {
 		
 		if (gameTrack > 0) {
 			www = new WWW ("http://www.tracks.example/vertigo/music/" + songs[track].GetComponent<Song>().name + ".ogg");
-			AudioClip song = www.GetAudioClip (false, true);
-			gameObject.audio.clip = song;
+			gameObject.audio.clip = www.GetAudioClip (false, true);
 			loading = true;
 			currentWait = 0;
 			songMod = songs[track].GetComponent<Song>().songMod;

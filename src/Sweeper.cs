@@ -30,10 +30,9 @@ public class Sweeper : MonoBehaviour {
             // Movement is in world space so the rotation set in Start doesn't redirect it; the
             // multiplier adds half a unit per second per level.
             transform.Translate(Vector3.up * Time.deltaTime * ((moveSpeed) + (gameController.scoreModifier * 0.5f)), Space.World);
-            Vector3 position = transform.position;
             // Bounds of ±7 vertically and ±8 horizontally are checked after moving, so the sweeper
             // may overshoot by one frame's step.
-            if (position.y >= 7)
+            if (transform.position.y >= 7)
             {
                 dir = 0;
             }
@@ -43,8 +42,7 @@ public class Sweeper : MonoBehaviour {
         if(dir == 0)//down
         {
             transform.Translate(Vector3.up * Time.deltaTime * -((moveSpeed) + (gameController.scoreModifier * 0.5f)), Space.World);
-            Vector3 position = transform.position;
-            if (position.y <= -7)
+            if (transform.position.y <= -7)
             {
                 dir = 1;
             }
@@ -52,8 +50,7 @@ public class Sweeper : MonoBehaviour {
         if(dir == 2)//right
         {
             transform.Translate(Vector3.right * Time.deltaTime * ((moveSpeed) + (gameController.scoreModifier * 0.5f)), Space.World);
-            Vector3 position = transform.position;
-            if (position.x >= 8)
+            if (transform.position.x >= 8)
             {
                 dir = 3;
             }
@@ -61,8 +58,7 @@ public class Sweeper : MonoBehaviour {
         if (dir == 3)//left
         {
             transform.Translate(Vector3.right * Time.deltaTime * -((moveSpeed) + (gameController.scoreModifier * 0.5f)), Space.World);
-            Vector3 position = transform.position;
-            if (position.x <= -8)
+            if (transform.position.x <= -8)
             {
                 dir = 2;
             }
