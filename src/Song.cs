@@ -6,7 +6,7 @@ public class Song : MonoBehaviour {
     public AudioClip songFile;
     public float songLength;
     /// <summary>
-    /// Not read by any of the scripts shown here.
+    /// Seeds the Perlin noise that ObjectSpawner places this track's obstacles by.
     /// </summary>
     public float songHash;
     public string songTitle;
